@@ -1,0 +1,95 @@
+namespace ZendeZa {
+    /// <summary>
+    ///   ローカライズされた文字列などを検索するための、厳密に型指定されたリソース クラスです。
+    /// </summary>
+    // このクラスは StronglyTypedResourceBuilder クラスが ResGen
+    // または Visual Studio のようなツールを使用して生成されました。
+    // メンバーを追加または削除するには、.ResX ファイルを編集して、/str オプションと共に
+    // ResGen を実行し直すか、または VS プロジェクトをビルドし直します。
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class Resource {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal Resource() {
+        }
+        
+        /// <summary>
+        ///   このクラスで使用されているキャッシュされた ResourceManager インスタンスを返します。
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("ZendeZa.Resource", typeof(Resource).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        /// <summary>
+        ///   厳密に型指定されたこのリソース クラスを使用して、すべての検索リソースの
+        ///   現在のスレッドの CurrentUICulture プロパティをオーバーライドします。
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        /// <summary>
+        ///   Error_GetAccessToken401 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string Error_GetAccessToken401 {
+            get {
+                return ResourceManager.GetString("Error_GetAccessToken401", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Error_GetOAuthURL に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string Error_GetOAuthURL {
+            get {
+                return ResourceManager.GetString("Error_GetOAuthURL", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   MSGBox_Check に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MSGBox_Check {
+            get {
+                return ResourceManager.GetString("MSGBox_Check", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   MSGBox_Error に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string MSGBox_Error {
+            get {
+                return ResourceManager.GetString("MSGBox_Error", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   SettingForm_ErrorOAuth に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string SettingForm_ErrorOAuth {
+            get {
+                return ResourceManager.GetString("SettingForm_ErrorOAuth", resourceCulture);
+            }
+        }
+    }
+}
