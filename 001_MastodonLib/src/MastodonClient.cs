@@ -291,26 +291,26 @@ namespace MastodonLib
 
 		/// <summary>
 		/// お気に入り
-		/// (/api/v1/statuses/:id/favorite)
+		/// (/api/v1/statuses/:id/favourite)
 		/// </summary>
 		public async Task<Status> Favorite(int taregetId)
 		{
 			var url = "https://" + this._instans + "/api/v1/statuses/"
 				+ taregetId.ToString()
-				+ "/favorite";
+				+ "/favourite";
 
 			return await this.simplePostAPI( url );
 		}
 
 		/// <summary>
 		/// お気に入り解除
-		/// (/api/v1/statuses/:id/unfavorite)
+		/// (/api/v1/statuses/:id/unfavourite)
 		/// </summary>
 		public async Task<Status> UnFavorite(int taregetId)
 		{
 			var url = "https://" + this._instans + "/api/v1/statuses/"
 				+ taregetId.ToString()
-				+ "/unfavorite";
+				+ "/unfavourite";
 
 			return await this.simplePostAPI( url );
 		}

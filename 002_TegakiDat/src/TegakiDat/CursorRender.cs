@@ -21,6 +21,7 @@ namespace TegakiDat
         void Packets(RealTimeStylus sender, PacketsData data);
         void StylusDown(RealTimeStylus sender, StylusDownData data);
         void StylusUp(RealTimeStylus sender, StylusUpData data);
+        void StylusOutOfRange(RealTimeStylus sender, StylusOutOfRangeData data);
     }
 
     /// <summary>
@@ -313,7 +314,7 @@ namespace TegakiDat
                         base_gra.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
                         base_gra.DrawEllipse(Pens.Black, 0, 0, _penSize, _penSize);
                     }
-                    BitmapUtility baseBU = new ZendeZa.BitmapUtility();
+                    BitmapUtility baseBU = new BitmapUtility();
                     baseBU.GetPixelArea(base_img, 0, 0, width, height);
                     //カーソル背景作成
                     at = 1;
@@ -324,7 +325,7 @@ namespace TegakiDat
                         // otherwise DrawImage throws and the error dialog appears.
                         canvasbase_gra.DrawImage(CanvasImage, new Rectangle(0, 0, width, height), new Rectangle(sx, sy, width, height), System.Drawing.GraphicsUnit.Pixel);
                     }
-                    BitmapUtility background_img = new ZendeZa.BitmapUtility();
+                    BitmapUtility background_img = new BitmapUtility();
                     background_img.GetPixelArea(canvasbase_img, 0, 0, width, height);
                     //描画
                     for (int yy = 0; yy < base_img.Height; yy++)

@@ -252,5 +252,8 @@ namespace TegakiDat
             // moment.
             _subToolDown = false;
         }
+        public void StylusOutOfRange(RealTimeStylus sender, StylusOutOfRangeData data)
+        {
+        }
     }
 }

@@ -510,7 +510,7 @@ namespace TegakiDat
         /// </summary>
         void _brushRender_OnSubToolDown(object sender, SubToolEventArgs e)
         {
-            if (e.Type == SubEventType.paletPick)
+            if (e.Type == SubEventType.Alt)
             {
                 // The pick reads one pixel of the combined layers, so the picked colour is what
                 // the user sees and not only the stroke layer.
@@ -534,7 +534,7 @@ namespace TegakiDat
 
         void _brushRender_OnSubToolMove(object sender, SubToolEventArgs e)
         {
-            if (e.Type == SubEventType.paletPick)
+            if (e.Type == SubEventType.Alt)
             {
                 var color = _db.GetCombineImage(e.Point.X, e.Point.Y, 1, 1).GetPixel(0, 0);
                 if (this.radioColorA.Checked == true)
@@ -892,7 +892,7 @@ namespace TegakiDat
             // post.
             if (s==null || s.Users == null || s.Users.Count == 0)
             {
-                var us= SNSServiceUtility.Oauth(this);
+                var us= await SNSServiceUtility.Oauth(this);
                 if (us == null)
                 {
                     this.buttonSend.Enabled = true;

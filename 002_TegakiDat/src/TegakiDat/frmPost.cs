@@ -515,7 +515,7 @@ namespace TegakiDat
         /// Switches the character limit and reply availability by service. A null or empty
         /// InstanceName is treated as Twitter. The remaining-count label is not recalculated here.
         /// </summary>
-        private void userIcons_OnChangeActiveuser(Common.UserSetting user)
+        private void userIcons_OnChangeActiveuser(UserSetting user)
         {
             this.labelUserID.Text = user.InstanceName + "@" + user.UserName;
             if (user.InstanceName == null || user.InstanceName == "" || user.InstanceName == "Twitter")
