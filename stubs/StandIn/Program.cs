@@ -20,7 +20,8 @@ var boards = app.Configuration.GetSection("Boards").GetChildren().ToDictionary(c
 
 // 状態はすべてメモリに置き、gate でまとめて排他する
 var gate = new object();
-int twUserCount = 0, twStatusCount = 0, mAppCount = 0, mAccountCount = 0, mMediaCount = 0, mStatusCount = 0, entryCount = 0;
+// 利用者の ID は Twitter と Mastodon で通しで数える (本物と同じく、別のサービスの ID が重ならない)
+int userCount = 0, twStatusCount = 0, mAppCount = 0, mMediaCount = 0, mStatusCount = 0, entryCount = 0;
 var twRequests = new Dictionary<string, (string Secret, string Pin)>();
 var twTokens = new Dictionary<string, int>();
 var twStatuses = new Dictionary<long, object>();
@@ -96,7 +97,7 @@ tw.MapGet("/oauth/access_token", (string oauth_token, string oauth_verifier) =>
             return Results.Unauthorized();
         }
         twRequests.Remove(oauth_token);
-        var id = ++twUserCount;
+        var id = ++userCount;
         var token = id + "-" + NewToken();
         twTokens[token] = id;
         return Results.Text("oauth_token=" + token + "&oauth_token_secret=" + NewToken());
@@ -225,7 +226,7 @@ app.MapGet("/oauth/authorize", (string client_id, string redirect_uri, string sc
         {
             return Results.Json(new { error = "invalid_client" }, statusCode: 401);
         }
-        var id = ++mAccountCount;
+        var id = ++userCount;
         mAccounts[id] = "user" + id;
         var code = NewToken();
         mCodes[code] = (client_id, id, scope ?? a.Scopes);
@@ -377,7 +378,7 @@ app.MapPost("/api/v1/follows", async (HttpRequest r) =>
         var id = mAccounts.FirstOrDefault(a => a.Value == acct).Key;
         if (id == 0)
         {
-            id = ++mAccountCount;
+            id = ++userCount;
             mAccounts[id] = acct;
         }
         mFollows.Add((me.Value, id));

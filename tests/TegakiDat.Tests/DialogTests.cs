@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
@@ -120,15 +121,27 @@ namespace TegakiDat.Tests
             }
         }
 
-        /// <summary>
-        /// 非同期のハンドラーの続きがこのスレッドのメッセージループで動くようにして表示する
-        /// </summary>
         private static T Show<T>(T f) where T : Form
         {
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             f.Show();
             return f;
         }
+
+        /// <summary>
+        /// Mono の WindowsFormsSynchronizationContext は非同期の続きを、最初にそれを作ったスレッドへ送る。
+        /// 続きをテストのスレッドで動かすため、送られた続きは Click の待ち合わせの中で実行する
+        /// </summary>
+        private sealed class TestThreadContext : SynchronizationContext
+        {
+            public readonly ConcurrentQueue<Action> Posted = new ConcurrentQueue<Action>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                this.Posted.Enqueue(() => d(state));
+            }
+        }
+
+        private static readonly TestThreadContext context = new TestThreadContext();
 
         private static T Find<T>(Form f, string name) where T : Control
         {
@@ -153,10 +166,16 @@ namespace TegakiDat.Tests
             };
             timer.Start();
             var button = Find<Button>(f, name);
+            SynchronizationContext.SetSynchronizationContext(context);
             button.PerformClick();
             var until = DateTime.Now.AddSeconds(20);
             do
             {
+                Action posted;
+                while (context.Posted.TryDequeue(out posted))
+                {
+                    posted();
+                }
                 Application.DoEvents();
                 Thread.Sleep(10);
             } while (!button.Enabled && DateTime.Now < until);

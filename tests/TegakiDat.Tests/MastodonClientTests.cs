@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using MastodonLib;
@@ -166,8 +165,6 @@ namespace TegakiDat.Tests
 			var received = await Received();
 			Assert.Equal( "/api/v1/streaming/user", (string)received["path"] );
 			Assert.Equal( "Bearer " + client.AccessToken, (string)received["authorization"] );
-			// 開いたままのストリームを閉じ、接続を後のテストに残さない
-			( (HttpClient)typeof( MastodonClient ).GetField( "_streamClient", BindingFlags.NonPublic | BindingFlags.Instance ).GetValue( client ) ).Dispose();
 		}
 
 		[Fact]
