@@ -3,8 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -47,7 +45,7 @@ namespace TegakiDat.Tests
             using (var f = Show(new frmOAuth("")))
             {
                 Click(f, "buttonGetURL");
-                Find<TextBox>(f, "textBoxPin").Text = CodeOnPage(Find<TextBox>(f, "textBoxAuthURL").Text, "pin");
+                Find<TextBox>(f, "textBoxPin").Text = StandInPage.CodeOnPage(Find<TextBox>(f, "textBoxAuthURL").Text, "pin");
                 Click(f, "buttonOK");
 
                 Assert.Equal(DialogResult.OK, f.DialogResult);
@@ -64,7 +62,7 @@ namespace TegakiDat.Tests
             {
                 Find<TextBox>(f, "textBoxInstance").Text = "localhost:5443";
                 Click(f, "buttonGetURL");
-                Find<TextBox>(f, "textBoxPin").Text = CodeOnPage(Find<TextBox>(f, "textBoxAuthURL").Text, "code");
+                Find<TextBox>(f, "textBoxPin").Text = StandInPage.CodeOnPage(Find<TextBox>(f, "textBoxAuthURL").Text, "code");
                 Click(f, "buttonOK");
 
                 Assert.Equal(DialogResult.OK, f.DialogResult);
@@ -181,15 +179,6 @@ namespace TegakiDat.Tests
             } while (!button.Enabled && DateTime.Now < until);
             timer.Dispose();
             return captions;
-        }
-
-        /// <summary>
-        /// 認証ページに表示された PIN / コード（&lt;code id="..."&gt;）を読む
-        /// </summary>
-        private static string CodeOnPage(string url, string id)
-        {
-            string html = new WebClient { Encoding = Encoding.UTF8 }.DownloadString(url);
-            return Regex.Match(html, "<code id=\"" + id + "\">([^<]*)</code>").Groups[1].Value;
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using MastodonLib;
 using Newtonsoft.Json.Linq;
@@ -41,8 +40,7 @@ namespace TegakiDat.Tests
 			var client = new MastodonClient( Instance );
 			var app = await client.RegisteringClient( "TegakiDat.Tests", OAuthScope.read | OAuthScope.write | OAuthScope.follow );
 			app.Scope = OAuthScope.read | OAuthScope.write | OAuthScope.follow;
-			var page = await GetString( client.GetAuthURL( app ) );
-			var code = Regex.Match( page, "<code id=\"code\">(.*?)</code>" ).Groups[1].Value;
+			var code = StandInPage.CodeOnPage( client.GetAuthURL( app ), "code" );
 			client.AccessToken = ( await client.RequestAccessToken( app, code ) ).AccessToken;
 			return client;
 		}
@@ -60,7 +58,7 @@ namespace TegakiDat.Tests
 			app.Scope = OAuthScope.read | OAuthScope.follow;
 			var url = client.GetAuthURL( app );
 			Assert.StartsWith( "https://localhost:5443/oauth/authorize?response_type=code&client_id=" + app.ClientId + "&scope=read follow&", url );
-			var code = Regex.Match( await GetString( url ), "<code id=\"code\">(.*?)</code>" ).Groups[1].Value;
+			var code = StandInPage.CodeOnPage( url, "code" );
 
 			var token = await client.RequestAccessToken( app, code );
 			Assert.False( string.IsNullOrEmpty( token.AccessToken ) );

@@ -5,7 +5,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
 using System.Net.Http;
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -45,7 +44,7 @@ namespace TegakiDat.Tests
         {
             var tu = new TwitterUtility(new OAuth.ClientInfomation("YOUR_TWITTER_CONSUMER_KEY", "YOUR_TWITTER_CONSUMER_SECRET"));
             OAuth.Token requestToken = tu.GetRequestToken();
-            string pin = Regex.Match(Get(tu.CreateAuthorizeURL(requestToken)), "<code id=\"pin\">(.*?)</code>").Groups[1].Value;
+            string pin = StandInPage.CodeOnPage(tu.CreateAuthorizeURL(requestToken), "pin");
             return tu.GetAccessToken(requestToken, pin);
         }
 
@@ -92,7 +91,7 @@ namespace TegakiDat.Tests
             MastodonClientKeys keys = await MastodonServiceKeys.Register(Instance);
             var client = new MastodonLib.MastodonClient(Instance);
             var info = new MastodonLib.ClientInfomation { ClientId = keys.ClientId, ClientSecret = keys.ClientSecret, Scope = MastodonLib.OAuthScope.read | MastodonLib.OAuthScope.write };
-            string code = Regex.Match(Get(client.GetAuthURL(info)), "<code id=\"code\">(.*?)</code>").Groups[1].Value;
+            string code = StandInPage.CodeOnPage(client.GetAuthURL(info), "code");
             string accessToken = (await client.RequestAccessToken(info, code)).AccessToken;
 
             UserSetting user = await SNSServiceUtility.GetUserData(Instance, "", accessToken);
