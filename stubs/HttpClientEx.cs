@@ -32,17 +32,17 @@ namespace AlreLor
 		}
 
 		/// <summary>
-		/// form-urlencoded でPOSTし、応答のJSONを読む
+		/// form-urlencoded でPOSTし、応答のJSONを読む（同じキーを重ねてもよい）
 		/// </summary>
-		public async Task<T> Post<T>( string url, Dictionary<string, string> form )
+		public async Task<T> Post<T>( string url, IEnumerable<KeyValuePair<string, string>> form )
 		{
 			return JsonConvert.DeserializeObject<T>( await this.Send( HttpMethod.Post, url, new FormUrlEncodedContent( form ) ) );
 		}
 
 		/// <summary>
-		/// multipart でPOSTし、応答のJSONを読む（files はキーとファイルのパス）
+		/// multipart でPOSTし、応答のJSONを読む（files はキーとファイルのパス。同じキーを重ねてもよい）
 		/// </summary>
-		public async Task<T> PostWithFiles<T>( string url, Dictionary<string, string> form, Dictionary<string, string> files )
+		public async Task<T> PostWithFiles<T>( string url, Dictionary<string, string> form, IEnumerable<KeyValuePair<string, string>> files )
 		{
 			var content = new MultipartFormDataContent();
 			foreach( var kv in form )

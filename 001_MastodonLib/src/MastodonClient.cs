@@ -103,7 +103,7 @@ namespace MastodonLib
 				, _instans
 				, client.ClientId
 				, OAuthExt.toScopeString( client.Scope )
-				, client.RedirectUri == null ? "urn:ietf:wg:oauth:2.0:oob" : client.RedirectUri );
+				, Uri.EscapeDataString( client.RedirectUri == null ? "urn:ietf:wg:oauth:2.0:oob" : client.RedirectUri ) );
 		}
 
 		/// <summary>
@@ -147,10 +147,10 @@ namespace MastodonLib
 			http.AccessToken = this.AccessToken;
 
 			// files
-			var filesParams = new Dictionary<string, string>();
+			var filesParams = new List<KeyValuePair<string, string>>();
 			foreach( var filename in files )
 			{
-				filesParams.Add( "file", filename );
+				filesParams.Add( new KeyValuePair<string, string>( "file", filename ) );
 			}
 
 			// post
@@ -194,12 +194,13 @@ namespace MastodonLib
 				_params.Add( "in_reply_to_id", replyStatusId.ToString() );
 			}
 
-			// files
+			// files (media_ids[] is repeated, once per id)
+			var mediaParams = new List<KeyValuePair<string, string>>();
 			if( mediaIds != null && mediaIds.Any() )
 			{
 				foreach( var id in mediaIds )
 				{
-					_params.Add( "media_ids[]", id.ToString() );
+					mediaParams.Add( new KeyValuePair<string, string>( "media_ids[]", id.ToString() ) );
 				}
 			}
 
@@ -229,7 +230,7 @@ namespace MastodonLib
 
 			return await http.Post<Status>(
 				url
-				, _params
+				, _params.Concat( mediaParams )
 			);
 		}
 
@@ -253,7 +254,7 @@ namespace MastodonLib
 		/// 対象は自身のトゥートのみ。
 		/// (/api/v1/statuses/:id)
 		/// </summary>
-		public async Task<string> Delete( int taregetId)
+		public async Task<string> Delete( ulong taregetId)
 		{
 			var http = new HttpClientEx();
 			http.AccessToken = this.AccessToken;
@@ -267,7 +268,7 @@ namespace MastodonLib
 		/// ブースト
 		/// (/api/v1/statuses/:id/reblog)
 		/// </summary>
-		public async Task<Status> Reblog(int taregetId)
+		public async Task<Status> Reblog(ulong taregetId)
 		{
 			var url = "https://" + this._instans + "/api/v1/statuses/"
 				+ taregetId.ToString()
@@ -280,7 +281,7 @@ namespace MastodonLib
 		/// ブースト解除
 		/// (/api/v1/statuses/:id/unreblog)
 		/// </summary>
-		public async Task<Status> UnReblog(int taregetId)
+		public async Task<Status> UnReblog(ulong taregetId)
 		{
 			var url = "https://" + this._instans + "/api/v1/statuses/"
 				+ taregetId.ToString()
@@ -293,7 +294,7 @@ namespace MastodonLib
 		/// お気に入り
 		/// (/api/v1/statuses/:id/favourite)
 		/// </summary>
-		public async Task<Status> Favorite(int taregetId)
+		public async Task<Status> Favorite(ulong taregetId)
 		{
 			var url = "https://" + this._instans + "/api/v1/statuses/"
 				+ taregetId.ToString()
@@ -306,7 +307,7 @@ namespace MastodonLib
 		/// お気に入り解除
 		/// (/api/v1/statuses/:id/unfavourite)
 		/// </summary>
-		public async Task<Status> UnFavorite(int taregetId)
+		public async Task<Status> UnFavorite(ulong taregetId)
 		{
 			var url = "https://" + this._instans + "/api/v1/statuses/"
 				+ taregetId.ToString()
@@ -319,7 +320,7 @@ namespace MastodonLib
 		/// お知らせに上げる
 		/// (/api/v1/statuses/:id/pin)
 		/// </summary>
-		public async Task<Status> Pinning(int taregetId)
+		public async Task<Status> Pinning(ulong taregetId)
 		{
 			var url = "https://" + this._instans + "/api/v1/statuses/"
 				+ taregetId.ToString()
@@ -332,7 +333,7 @@ namespace MastodonLib
 		/// お知らせから下げる
 		/// (/api/v1/statuses/:id/unpin)
 		/// </summary>
-		public async Task<Status> UnPinning(int taregetId)
+		public async Task<Status> UnPinning(ulong taregetId)
 		{
 			var url = "https://" + this._instans + "/api/v1/statuses/"
 				+ taregetId.ToString()
@@ -345,7 +346,7 @@ namespace MastodonLib
 		/// ミュート
 		/// (/api/v1/statuses/:id/mute)
 		/// </summary>
-		public async Task<Status> Mute(int taregetId)
+		public async Task<Status> Mute(ulong taregetId)
 		{
 			var url = "https://" + this._instans + "/api/v1/statuses/"
 				+ taregetId.ToString()
@@ -358,7 +359,7 @@ namespace MastodonLib
 		/// ミュート解除
 		/// (/api/v1/statuses/:id/unmute)
 		/// </summary>
-		public async Task<Status> UnMute(int taregetId)
+		public async Task<Status> UnMute(ulong taregetId)
 		{
 			var url = "https://" + this._instans + "/api/v1/statuses/"
 				+ taregetId.ToString()
@@ -447,7 +448,8 @@ namespace MastodonLib
 			var http = new HttpClientEx();
 			http.AccessToken = this.AccessToken;
 			// The client is kept in a field so it stays alive for the stream. Calling this again
-			// replaces the stored client.
+			// disposes the stored client, which ends its stream, and replaces it.
+			this._streamClient?.Dispose();
 			this._streamClient = http.CreateHttpClient();
 			_streamClient.GetStreamAsync( url );
 		}

@@ -21,7 +21,9 @@ var boards = app.Configuration.GetSection("Boards").GetChildren().ToDictionary(c
 // 状態はすべてメモリに置き、gate でまとめて排他する
 var gate = new object();
 // 利用者の ID は Twitter と Mastodon で通しで数える (本物と同じく、別のサービスの ID が重ならない)
-int userCount = 0, twStatusCount = 0, mAppCount = 0, mMediaCount = 0, mStatusCount = 0, entryCount = 0;
+int userCount = 0, twStatusCount = 0, mAppCount = 0, mMediaCount = 0, entryCount = 0;
+// Mastodon のステータス ID は本物と同じく int に収まらない大きさから数える
+long mStatusCount = 110_000_000_000_000_000;
 var twRequests = new Dictionary<string, (string Secret, string Pin)>();
 var twTokens = new Dictionary<string, int>();
 var twStatuses = new Dictionary<long, object>();
@@ -31,7 +33,7 @@ var mTokens = new Dictionary<string, int>();
 var mAccounts = new Dictionary<int, string>();
 var mFollows = new HashSet<(int, int)>();
 var mMedia = new Dictionary<int, string>();
-var mStatuses = new Dictionary<int, MStatus>();
+var mStatuses = new Dictionary<long, MStatus>();
 object mLast = null;
 var entries = new Dictionary<(string, int), (string Text, string DeleteKey, string File, long Length)>();
 
@@ -311,7 +313,7 @@ app.MapPost("/api/v1/statuses", async (HttpRequest r) =>
         return Results.Json(StatusJson(r, s));
     }
 });
-app.MapDelete("/api/v1/statuses/{id:int}", (HttpRequest r, int id) =>
+app.MapDelete("/api/v1/statuses/{id:long}", (HttpRequest r, long id) =>
 {
     var me = Bearer(r);
     lock (gate)
@@ -323,7 +325,7 @@ app.MapDelete("/api/v1/statuses/{id:int}", (HttpRequest r, int id) =>
         return mStatuses.TryGetValue(id, out var s) && s.AccountId == me && mStatuses.Remove(id) ? Results.Json(new { }) : NotFound();
     }
 });
-app.MapPost("/api/v1/statuses/{id:int}/{action}", (HttpRequest r, int id, string action) =>
+app.MapPost("/api/v1/statuses/{id:long}/{action}", (HttpRequest r, long id, string action) =>
 {
     var me = Bearer(r);
     lock (gate)
@@ -352,13 +354,13 @@ app.MapPost("/api/v1/statuses/{id:int}/{action}", (HttpRequest r, int id, string
     }
 });
 // 自分と、フォローしたアカウントのステータスを新しい順に
-app.MapGet("/api/v1/timelines/home", (HttpRequest r, int? max_id, int? since_id, int? limit) =>
+app.MapGet("/api/v1/timelines/home", (HttpRequest r, long? max_id, long? since_id, int? limit) =>
 {
     var me = Bearer(r);
     lock (gate)
     {
         return me == null ? Refused() : Results.Json(mStatuses.Values
-            .Where(s => (s.AccountId == me || mFollows.Contains((me.Value, s.AccountId))) && s.Id < (max_id ?? int.MaxValue) && s.Id > (since_id ?? 0))
+            .Where(s => (s.AccountId == me || mFollows.Contains((me.Value, s.AccountId))) && s.Id < (max_id ?? long.MaxValue) && s.Id > (since_id ?? 0))
             .OrderByDescending(s => s.Id).Take(Math.Clamp(limit ?? 20, 1, 40)).Select(s => StatusJson(r, s)).ToArray());
     }
 });
@@ -469,7 +471,8 @@ app.Run();
 
 class MStatus
 {
-    public int Id, AccountId;
+    public long Id;
+    public int AccountId;
     public string Text, Visibility, SpoilerText, InReplyToId;
     public int[] MediaIds;
     public bool Sensitive, Reblogged, Favourited, Pinned, Muted;

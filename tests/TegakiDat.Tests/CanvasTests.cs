@@ -74,6 +74,23 @@ public class CanvasTests
         Assert.Equal(0, db.Layers[0].GetPixel(295, 300).A);
     }
 
+    // カーソルの明暗判定が使う画素の読み書きは、ロックした範囲の左上から数える
+    // (24bpp の絵は 32bpp の別の領域に写してロックされ、行の幅はロックした幅になる)
+    [Fact]
+    public void PixelAreaReadsAndWritesInsideThePartLocked()
+    {
+        using (var bmp = new Bitmap(10, 10, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
+        {
+            bmp.SetPixel(3, 4, Color.Red);
+            var bu = new BitmapUtility();
+            bu.GetPixelArea(bmp, 2, 2, 4, 4);
+            Assert.Equal(Color.Red.ToArgb(), bu.GetPixcel(1, 2).ToArgb());
+            bu.SetPixcel(2, 3, Color.Blue);
+            bu.UnlockPixcelArea();
+            Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(4, 5).ToArgb());
+        }
+    }
+
     [Fact]
     public void UndoStepsBackAndForward()
     {

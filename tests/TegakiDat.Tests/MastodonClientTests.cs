@@ -84,11 +84,15 @@ namespace TegakiDat.Tests
 			Assert.Equal( "mastodon-test.png", (string)received["files"][0]["fileName"] );
 			Assert.Equal( Png.Length, (int)received["files"][0]["length"] );
 
+			// 2つのファイル、2つのメディア ID も送れる
+			var second = await client.UploadMedia( new List<string> { path, path } );
+			Assert.Equal( 2, ( await Received() )["files"].Count() );
+
 			var first = await client.Toot( "最初", Visibility.Public );
-			var reply = await client.Toot( "返信", Visibility.Unlisted, first.Id, new List<ulong> { media.Id }, true, "注意" );
+			var reply = await client.Toot( "返信", Visibility.Unlisted, first.Id, new List<ulong> { media.Id, second.Id }, true, "注意" );
 			var form = ( await Received() )["form"];
 			Assert.Equal( "返信", (string)form["status"][0] );
-			Assert.Equal( media.Id.ToString(), (string)form["media_ids[]"][0] );
+			Assert.Equal( new[] { media.Id.ToString(), second.Id.ToString() }, form["media_ids[]"].Select( m => (string)m ) );
 			Assert.Equal( first.Id.ToString(), (string)form["in_reply_to_id"][0] );
 			Assert.Equal( "true", (string)form["sensitive"][0] );
 			Assert.Equal( "注意", (string)form["spoiler_text"][0] );
@@ -101,8 +105,10 @@ namespace TegakiDat.Tests
 		public async Task StatusActions_PostToTheirPathsAndDelete()
 		{
 			var client = await SignIn();
-			var id = (int)( await client.Toot( "操作", Visibility.Public ) ).Id;
-			var actions = new Dictionary<string, Func<int, Task<Status>>>
+			// スタンドインの ID は本物と同じく int に収まらない
+			var id = ( await client.Toot( "操作", Visibility.Public ) ).Id;
+			Assert.True( id > int.MaxValue );
+			var actions = new Dictionary<string, Func<ulong, Task<Status>>>
 			{
 				{ "reblog", client.Reblog }, { "unreblog", client.UnReblog },
 				{ "favourite", client.Favorite }, { "unfavourite", client.UnFavorite },
@@ -114,7 +120,7 @@ namespace TegakiDat.Tests
 				var status = await action.Value( id );
 				var received = await Received();
 				Assert.Equal( "POST /api/v1/statuses/" + id + "/" + action.Key, received["method"] + " " + received["path"] );
-				Assert.Equal( (ulong)id, status.Id );
+				Assert.Equal( id, status.Id );
 			}
 
 			await client.Delete( id );

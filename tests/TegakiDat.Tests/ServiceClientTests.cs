@@ -60,6 +60,20 @@ namespace TegakiDat.Tests
             Assert.Equal("http://photos.example.net/photos", normalizedUrl);
         }
 
+        // アクセストークンの要求は oauth_verifier (PIN) も署名に含める
+        [Fact]
+        public void AccessTokenUrlSignsTheVerifier()
+        {
+            var oauth = new OAuth.OAuthUtility();
+            string url = oauth.CreateAccessTokenURL(Host + "oauth/access_token", "1234567", new OAuth.Token("rt", "rs"), new OAuth.ClientInfomation("ck", "cs"));
+            var query = System.Web.HttpUtility.ParseQueryString(new Uri(url).Query);
+            string normalizedUrl, normalizedParameters;
+            string signature = oauth.GenerateSignature(new Uri(Host + "oauth/access_token?oauth_verifier=1234567"), "ck", "cs", "rt", "rs", "GET",
+                query["oauth_timestamp"], query["oauth_nonce"], out normalizedUrl, out normalizedParameters);
+            Assert.Equal("1234567", query["oauth_verifier"]);
+            Assert.Equal(signature, query["oauth_signature"]);
+        }
+
         [Fact]
         public async Task GetUserDataForTwitter()
         {

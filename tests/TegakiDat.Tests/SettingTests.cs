@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using TegakiDat;
 using Xunit;
 
@@ -74,6 +75,47 @@ public class SettingTests : IDisposable
             Assert.Equal(list[i].Name, read[i].Name);
             Assert.Equal(list[i].ForeColor.ToArgb(), read[i].ForeColor.ToArgb());
             Assert.Equal(list[i].BackColor.ToArgb(), read[i].BackColor.ToArgb());
+        }
+    }
+
+    // 小さい画面では「200%」が消えるが、保存する倍率は選んだ項目のまま
+    [Fact]
+    public void SettingDialogSavesTheZoomChosen()
+    {
+        new Setting { UseHighDPIMode = true, HighDPIX = 3f }.SaveSetting();
+        using (var f = new frmSetting())
+        {
+            f.Show();
+            var zoom = (ComboBox)f.Controls.Find("comboBoxZoomSize", true)[0];
+            Assert.Equal("300%", zoom.Text);
+            zoom.SelectedItem = "400%";
+            typeof(frmSetting).GetMethod("WriteSetting", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
+        }
+        Assert.Equal(4f, Setting.ReadSetting().HighDPIX);
+    }
+
+    // 投稿ダイアログ: 最後に投稿したアカウントを選び、返信の宛先を消した文は返信にしない
+    [Theory]
+    [InlineData("@alice こんにちは", "123")]
+    [InlineData("こんにちは", "")]
+    public void PostDialogSelectsLastUserAndRepliesOnlyWithTheMention(string text, string replyId)
+    {
+        new Setting
+        {
+            Users = new List<UserSetting>
+            {
+                new UserSetting { InstanceName = "PPP", UserID = "1", UserName = "user1" },
+                new UserSetting { InstanceName = "PPP", UserID = "2", UserName = "user2" },
+            }
+        }.SaveSetting();
+        using (var f = new frmPost("user2", "https://twitter.com/alice/status/123"))
+        {
+            f.Show();
+            f.Controls.Find("textBoxTweet", true)[0].Text = text;
+            ((Button)f.Controls.Find("buttonOK", true)[0]).PerformClick();
+            Assert.Equal(DialogResult.OK, f.DialogResult);
+            Assert.Equal("2", f.ResultUser.UserID);
+            Assert.Equal(replyId, f.InReplyToStatusID);
         }
     }
 

@@ -11,9 +11,9 @@ namespace Common
         public static bool IsGotWriteAccessPermission(string path)
         {
             var rule = GetCurrentAccessRule(path);
-            // Every bit of FileSystemRights.Write must be set in the single matched rule. With no
-            // matching rule the result is false.
-            return (rule != null && ((rule.FileSystemRights & FileSystemRights.Write) == FileSystemRights.Write));
+            // The single matched rule must allow, not deny, every bit of FileSystemRights.Write.
+            // With no matching rule the result is false.
+            return (rule != null && rule.AccessControlType == AccessControlType.Allow && ((rule.FileSystemRights & FileSystemRights.Write) == FileSystemRights.Write));
         }
 
         public static FileSystemAccessRule GetCurrentAccessRule(string path)

@@ -128,9 +128,8 @@ namespace Common
         /// <returns></returns>
         private static JsonList parseTwitterJson(string data)
         {
-            // Without this shortcut, the parser would return a list holding one empty Numeric
-            // item, because it always appends the pending item at the end. Only these exact
-            // strings are caught.
+            // Only these exact strings are caught here; ParseJsonSub gives the same empty list for
+            // any other empty container.
             if (data == "{}" || data == "[]")
             {
                 return new JsonList();
@@ -186,7 +185,7 @@ namespace Common
                         // Outside strings, whitespace is collected too. For example, "a" : 1 gives
                         // key "a " and value " 1". That is why JsonList trims names.
                         case ":":
-                            objectKey = (string)current;
+                            objectKey = Regex.Unescape((string)current);
                             jiType = JsonItemType.Numeric;
                             current = "";
                             break;
@@ -212,7 +211,7 @@ namespace Common
                             {
                                 try
                                 {
-                                    current = Regex.Replace((string)current, @"\\([^""\\bfnrtu])", "$1");
+                                    current = Regex.Unescape((string)current);
                                     currentItem.Value = current;
                                 }
                                 catch
@@ -232,15 +231,19 @@ namespace Common
                             current = "";
                             break;
                         default:
-                            current = (current ?? "").ToString() + delimChar;
+                            // Whitespace after a nested container must not turn it into text.
+                            if (!(current is JsonList))
+                            {
+                                current = (current ?? "").ToString() + delimChar;
+                            }
                             break;
                     }
                 }
                 else if (inEscape)
                 {
-                    // Inside a string, \" and \\ reduce to the bare character. Other escapes keep
-                    // their backslash for the later pass.
-                    if (delimChar == "\\" || delimChar =="\"")
+                    // Inside a string, \" reduces to the bare quote. Other escapes, \\ included, keep
+                    // their backslash for the Regex.Unescape pass.
+                    if (delimChar =="\"")
                     {
                         current = (current ?? "").ToString() + delimChar;
                     }
@@ -268,9 +271,8 @@ namespace Common
                 pos++;
             }
 
-            // The pending item is always appended, even for an empty nested container. For
-            // example, a nested [] yields a list with one empty Numeric item, and [1,2] yields two
-            // items.
+            // The pending item is appended unless the container was empty: [] or { } yields an
+            // empty list, and [1,2] yields two items.
             if (jiType == JsonItemType.String)
             {
                 currentItem.Value = Regex.Unescape((string)current);
@@ -281,7 +283,10 @@ namespace Common
             }
             currentItem.Name = objectKey;
             currentItem.Type = jiType;
-            currentJsonList.Add(currentItem);
+            if (jiType != JsonItemType.Numeric || current.ToString().Trim() != "")
+            {
+                currentJsonList.Add(currentItem);
+            }
             currentItem = null;
             currentItem = new JsonItem();
             current = "";
@@ -358,13 +363,13 @@ namespace Common
                 }
                 else if (target.Type == JsonItemType.String)
                 {
-                    sw.Write("\"" + escapeString(target.Name) + "\":\"" + escapeString(target.Value as string) + "\"");
+                    sw.Write((target.Name != "" ? "\"" + escapeString(target.Name) + "\":" : "") + "\"" + escapeString(target.Value as string) + "\"");
                 }
                 else
                 {
                     // Non-string values become empty text through the as-cast and escapeString's
-                    // null handling.
-                    sw.Write("\"" + escapeString(target.Name) + "\":" + escapeString(target.Value as string));
+                    // null handling. Array elements have no name and are written bare.
+                    sw.Write((target.Name != "" ? "\"" + escapeString(target.Name) + "\":" : "") + escapeString(target.Value as string));
                 }
             }
 
@@ -431,7 +436,7 @@ namespace Common
                 }
                 else
                 {
-                    sw.Write(escapeString(t.Value as string));
+                    sw.Write(t.Type == JsonItemType.String ? "\"" + escapeString(t.Value as string) + "\"" : escapeString(t.Value as string));
                 }
             }
             if (target.Type == JsonItemType.Array)
@@ -452,9 +457,9 @@ namespace Common
                 return "";
             }
 
-            // Only quote, slash, < and > are escaped, and backslashes pass through. For example,
-            // a"/b becomes a\"\/b.
-            return value.Replace(@"""", @"\""").Replace("/", @"\/").Replace("<", @"\u003C").Replace(">", @"\u003E");
+            // Backslash, quote, slash, line breaks, tab, < and > are escaped. For example, a"/b
+            // becomes a\"\/b.
+            return value.Replace(@"\", @"\\").Replace(@"""", @"\""").Replace("/", @"\/").Replace("\n", @"\n").Replace("\r", @"\r").Replace("\t", @"\t").Replace("<", @"\u003C").Replace(">", @"\u003E");
         }
     }
 }

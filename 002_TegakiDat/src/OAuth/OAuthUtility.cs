@@ -47,12 +47,11 @@ namespace OAuth
             string normalizedUrl;
             string normalizedRequestParameters;
 
-            // The method passed here is "Get" rather than "GET".
-            string signature = this.GenerateSignature(new Uri(AccessToeknURL), ClientInfo.ConsumerKey, ClientInfo.ConsumerKeySecret, RequestToken.AccessToken, RequestToken.AccessTokenSecret, "Get", this.GenerateTimeStamp(), this.GenerateNonce(), out normalizedUrl, out normalizedRequestParameters);
+            // The method passed here is "Get" rather than "GET". oauth_verifier is signed with the
+            // other parameters, so it is passed in the URL.
+            string signature = this.GenerateSignature(new Uri(AccessToeknURL + "?oauth_verifier=" + this.UrlEncode(PinCode)), ClientInfo.ConsumerKey, ClientInfo.ConsumerKeySecret, RequestToken.AccessToken, RequestToken.AccessTokenSecret, "Get", this.GenerateTimeStamp(), this.GenerateNonce(), out normalizedUrl, out normalizedRequestParameters);
 
-            // oauth_verifier is appended after signing, so it is not part of the signed
-            // parameters.
-            return normalizedUrl + "?" + normalizedRequestParameters + "&oauth_verifier=" + this.UrlEncode(PinCode) + "&oauth_signature=" + this.UrlEncode(signature); ;
+            return normalizedUrl + "?" + normalizedRequestParameters + "&oauth_signature=" + this.UrlEncode(signature); ;
         }
 
 

@@ -41,9 +41,10 @@ namespace TegakiDat
 
         public unsafe Color GetPixcel(int x, int y)
         {
-            // Each pixel is four bytes in B, G, R, A order. For example, (2,1) in a 10-pixel-wide
-            // bitmap sits at (1*10+2)*4 = 48. Nothing checks x and y.
-            int pos = ((y * _target.Width) + x) * 4;
+            // Each pixel is four bytes in B, G, R, A order, and x and y count from the locked
+            // area's corner. For example, (2,1) with a 10-pixel-wide lock (stride 40) sits at
+            // 1*40+2*4 = 48. Nothing checks x and y.
+            int pos = (y * _bmpdat.Stride) + x * 4;
             byte* p = (byte*)(void*)_bmpdat.Scan0 + pos;
             int b = *(p++);
             int g = *(p++);
@@ -54,7 +55,7 @@ namespace TegakiDat
 
         public unsafe void SetPixcel(int x, int y, Color c)
         {
-            int pos = ((y * _target.Width) + x) * 4;
+            int pos = (y * _bmpdat.Stride) + x * 4;
             byte* p = (byte*)(void*)_bmpdat.Scan0 + pos;
             *(p++) = c.B;
             *(p++) = c.G;

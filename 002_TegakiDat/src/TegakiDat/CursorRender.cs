@@ -312,7 +312,7 @@ namespace TegakiDat
                     {
                         base_gra.Clear(Color.Transparent);
                         base_gra.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-                        base_gra.DrawEllipse(Pens.Black, 0, 0, _penSize, _penSize);
+                        base_gra.DrawEllipse(Pens.Black, 1, 1, _penSize, _penSize);
                     }
                     BitmapUtility baseBU = new BitmapUtility();
                     baseBU.GetPixelArea(base_img, 0, 0, width, height);
@@ -358,7 +358,7 @@ namespace TegakiDat
                     background_img.UnlockPixcelArea();
                     baseBU.UnlockPixcelArea();
                     //描画
-                    myGraphics.DrawImage(base_img, (int)(x - _penSize / 2), (int)(y - _penSize / 2));
+                    myGraphics.DrawImage(base_img, sx, sy);
                     base_img.Dispose();
                     canvasbase_img.Dispose();
                 }

@@ -199,16 +199,16 @@ namespace TegakiDat
 
             if (s.UseHighDPIMode)
             {
-                // This is the reverse of the mapping in ReadSetting. From index 2 up, the index
-                // itself is the factor, so index 2 is saved as 2.0 and index 4 as 4.0. This only
-                // holds while the item order matches that factor.
+                // This is the reverse of the mapping in ReadSetting. From index 2 up, the factor is
+                // read from the item's text, so "300%" is saved as 3.0 even when "200%" was removed
+                // for a small screen.
                 if (comboBoxZoomSize.SelectedIndex == 1)
                 {
                     s.HighDPIX = 1.5f;
                 }
                 else if (comboBoxZoomSize.SelectedIndex >= 2)
                 {
-                    s.HighDPIX = comboBoxZoomSize.SelectedIndex;
+                    s.HighDPIX = int.Parse(comboBoxZoomSize.Text.TrimEnd('%')) / 100f;
                 }
                 else
                 {

@@ -74,9 +74,13 @@ namespace TegakiDat
             {
                 _penSize = value * DpiZoomSize;
                 // Each size or colour change replaces myPen, so a caller holding the old instance
-                // ends up with a disposed pen.
-                myPen.Dispose();
-                myPen = new Pen(new SolidBrush(PenColor), _penSize);
+                // ends up with a disposed pen. The lock keeps a stroke on the stylus thread from
+                // drawing with it meanwhile.
+                lock (LockObject)
+                {
+                    myPen.Dispose();
+                    myPen = new Pen(new SolidBrush(PenColor), _penSize);
+                }
             }
         }
 
@@ -85,8 +89,11 @@ namespace TegakiDat
             set
             {
                 _penColor = value;
-                myPen.Dispose();
-                myPen = new Pen(new SolidBrush(PenColor), _penSize);
+                lock (LockObject)
+                {
+                    myPen.Dispose();
+                    myPen = new Pen(new SolidBrush(PenColor), _penSize);
+                }
             }
             get
             {

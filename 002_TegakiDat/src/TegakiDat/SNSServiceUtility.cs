@@ -62,13 +62,12 @@ namespace TegakiDat
         /// </summary>
         public static void SaveWebImage(string url, string fileName)
         {
-            WebClient web = new WebClient();
-            MemoryStream ms = new MemoryStream(web.DownloadData(url));
-            System.Drawing.Bitmap img = new System.Drawing.Bitmap(ms);
-            img.Save(fileName);
-            img.Dispose();
-            ms.Close();
-            ms.Dispose();
+            using (WebClient web = new WebClient())
+            using (MemoryStream ms = new MemoryStream(web.DownloadData(url)))
+            using (System.Drawing.Bitmap img = new System.Drawing.Bitmap(ms))
+            {
+                img.Save(fileName);
+            }
         }
 
 

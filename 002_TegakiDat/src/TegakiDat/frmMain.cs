@@ -103,6 +103,18 @@ namespace TegakiDat
                 Setting.DeleteSetting();
             }
 
+            var zoom = new Common.CommandLineParser().GetValue("/zoom");
+            if (zoom != null)
+            {
+                try
+                {
+                    // The zoom factor is parsed here, before the canvas and renderers are built
+                    // with it, and only integer values are accepted.
+                    _dpiD = int.Parse(zoom);
+                }
+                catch { }
+            }
+
             // The canvas control is the drawing size plus a 24-pixel margin, all scaled; for
             // example 640x480 at 1.5x gives 996x756.
             pictureBoxCanvas.Width = (int)((d_width + 24) * _dpiD);
@@ -418,18 +430,6 @@ namespace TegakiDat
                 }
                 catch { }
             }
-            var zoom = c.GetValue("/zoom");
-            if (zoom != null)
-            {
-                try
-                {
-                    // The zoom factor is parsed here, after the canvas and renderers were already
-                    // built with the previous factor, and only integer values are accepted.
-                    _dpiD = int.Parse(zoom);
-                }
-                catch { }
-            }
-
             var reply = c.GetValue("/reply");
             if (reply != null)
             {
@@ -515,14 +515,18 @@ namespace TegakiDat
                 // The pick reads one pixel of the combined layers, so the picked colour is what
                 // the user sees and not only the stroke layer.
                 var color = _db.GetCombineImage(e.Point.X, e.Point.Y, 1, 1).GetPixel(0, 0);
-                if (this.radioColorA.Checked == true)
+                // This arrives on the stylus thread, so the controls are touched through Invoke.
+                this.Invoke((MethodInvoker)(() =>
                 {
-                    this.pictureBoxColorA.BackColor = color;
-                }
-                else
-                {
-                    this.pictureBoxColorB.BackColor = color;
-                }
+                    if (this.radioColorA.Checked == true)
+                    {
+                        this.pictureBoxColorA.BackColor = color;
+                    }
+                    else
+                    {
+                        this.pictureBoxColorB.BackColor = color;
+                    }
+                }));
                 _brushRender.PenColor = color;
             }
             else if (e.Type == SubEventType.Ctrl && _disableCanvasMover==false)
@@ -537,14 +541,17 @@ namespace TegakiDat
             if (e.Type == SubEventType.Alt)
             {
                 var color = _db.GetCombineImage(e.Point.X, e.Point.Y, 1, 1).GetPixel(0, 0);
-                if (this.radioColorA.Checked == true)
+                this.Invoke((MethodInvoker)(() =>
                 {
-                    this.pictureBoxColorA.BackColor = color;
-                }
-                else
-                {
-                    this.pictureBoxColorB.BackColor = color;
-                }
+                    if (this.radioColorA.Checked == true)
+                    {
+                        this.pictureBoxColorA.BackColor = color;
+                    }
+                    else
+                    {
+                        this.pictureBoxColorB.BackColor = color;
+                    }
+                }));
                 _brushRender.PenColor = color;
             }
             else if (e.Type == SubEventType.Ctrl && _disableCanvasMover == false)

@@ -191,9 +191,10 @@ namespace TegakiDat
                 ResultPossiblySensitive = "";
             }
 
+            // The post stays a reply only while the text still starts with the reply user.
             if(_inReplyToID != "")
             {
-                if (textBoxTweet.Text.IndexOf(_inReplyToUserID) == 1)
+                if (textBoxTweet.Text.IndexOf(_inReplyToUserID) != 0)
                 {
                     this._inReplyToID = "";
                 }
@@ -215,7 +216,8 @@ namespace TegakiDat
 
         /// <summary>
         /// Account loading is awaited first, so the caret move and the first-account selection
-        /// below run against the rebuilt icon list.
+        /// below run against the rebuilt icon list. The first account is chosen only when no
+        /// remembered account was selected.
         /// </summary>
         private async void frmPost_Load(object sender, EventArgs e)
         {
@@ -226,7 +228,7 @@ namespace TegakiDat
                 textBoxTweet.SelectionStart = textBoxTweet.Text.Length;
                 textBoxTweet.SelectionLength = 0;
             }
-            if (this.userIcons.Count > 0)
+            if (this.userIcons.Count > 0 && userIcons.GetActiveUser() == null)
             {
                 userIcons.SetActiveUser(this.userIcons[0].UserInfo.UserID);
             }
@@ -477,9 +479,12 @@ namespace TegakiDat
                         {
                             // The active icon is resized to the template box size. The grayscale
                             // copy keeps the file's original size and is stretched by SizeMode.
-                            ub.ActiveIcon = new Bitmap(new Bitmap(iconPath), new Size(this.pictureBoxUserIcon.Width, this.pictureBoxUserIcon.Height));
+                            using (var icon = new Bitmap(iconPath))
+                            {
+                                ub.ActiveIcon = new Bitmap(icon, new Size(this.pictureBoxUserIcon.Width, this.pictureBoxUserIcon.Height));
 
-                            ub.DeActiveIcon = new Bitmap(CreateGrayscaleImage(new Bitmap(iconPath)));
+                                ub.DeActiveIcon = (Bitmap)CreateGrayscaleImage(icon);
+                            }
                             ub.Image = ub.DeActiveIcon;
                         }
                         catch { }
@@ -501,11 +506,13 @@ namespace TegakiDat
                 if (this.userIcons.Count > 0)
                 {
                     // With no remembered user, the first account is selected. Otherwise selection
-                    // goes by ID; if no ID matches, every icon stays inactive.
+                    // goes by the remembered user name; if no name matches, every icon stays
+                    // inactive.
+                    var last = this.userIcons.Find(icon => icon.UserInfo.UserName == this._lastPostUser);
                     if(this._lastPostUser == "")
                         userIcons.SetActiveUser(this.userIcons[0].UserInfo);
-                    else
-                        userIcons.SetActiveUser(this._lastPostUser);
+                    else if (last != null)
+                        userIcons.SetActiveUser(last.UserInfo);
                 }
             }
             Cursor.Current = Cursors.Default;

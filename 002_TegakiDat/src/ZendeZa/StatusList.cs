@@ -320,9 +320,10 @@ namespace ZendeZa
 
         public object Clone()
         {
-            // This is a shallow copy: it shares the item array and the same lock object as the
-            // original.
-            return this.MemberwiseClone();
+            // This is a shallow copy: a new list with its own lock, holding the same items.
+            var clone = new StatusList();
+            clone.AddRange(this);
+            return clone;
         }
 
         #endregion

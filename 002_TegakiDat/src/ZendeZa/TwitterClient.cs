@@ -63,8 +63,11 @@ namespace ZendeZa
             // The whole file is read into memory before anything is sent.
             MemoryStream byteMedia = new MemoryStream(File.ReadAllBytes(filePath));
             byte[] data = Encoding.UTF8.GetBytes(formData.ToString());
+            // The closing delimiter ends with "--" to mark the end of the multipart body, and is
+            // counted in the length too.
+            byte[] closing = Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n");
 
-            request.ContentLength = data.Length + byteMedia.Length;
+            request.ContentLength = data.Length + byteMedia.Length + closing.Length;
 
             // データの送信
             using (Stream requestStream = request.GetRequestStream())
@@ -76,8 +79,7 @@ namespace ZendeZa
                 {
                     requestStream.Write(buffer, 0, bytesRead);
                 }
-                // The closing delimiter ends with "--" to mark the end of the multipart body.
-                requestStream.Write(Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n"), 0, Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n").Length);
+                requestStream.Write(closing, 0, closing.Length);
             }
 
             using (Stream responseStream = request.GetResponse().GetResponseStream())

@@ -55,12 +55,12 @@ namespace ZendeZa
                 format2 = "ddd MMM dd HH':'mm':'ss 'UTC' yyyy";
             }
             // With a numeric offset in the text, ParseExact converts the result to local time.
-            // With the literal UTC the offset is not applied.
+            // With the literal UTC the time is taken as UTC and converted the same way.
             return DateTime.ParseExact(
                   value,
                   format2,
                   DateTimeFormatInfo.InvariantInfo,
-                  DateTimeStyles.None
+                  DateTimeStyles.AssumeUniversal
                 );
         }
 

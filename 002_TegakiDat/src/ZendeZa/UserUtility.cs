@@ -92,6 +92,15 @@ namespace ZendeZa
 		object _lockObject = new object();
 
 		/// <summary>
+		/// The data contract serializer runs no field initializers, so the lock is made here.
+		/// </summary>
+		[OnDeserializing]
+		private void OnDeserializing(StreamingContext context)
+		{
+			_lockObject = new object();
+		}
+
+		/// <summary>
 		/// コンストラクタ
 		/// </summary>
 		/// <param name="twitter"></param>
@@ -131,14 +140,14 @@ namespace ZendeZa
 		/// <param name="uu"></param>
 		public void UpdateFriends(UserUtility uu)
 		{
-			// If friends is not null, friendsIDS is assumed to be non-null too; only friends is
-			// copied from uu, and the ID list ends up empty.
+			// friendsIDS may still be null when friends was made by the Friends getter; only
+			// friends is copied from uu, and the ID list ends up empty or null.
 			lock (_lockObject)
 			{
 				if (friends != null)
 				{
 					friends.Clear();
-					friendsIDS.Clear();
+					friendsIDS?.Clear();
 				}
 				else
 				{
@@ -155,13 +164,13 @@ namespace ZendeZa
 		/// <param name="uu"></param>
 		public void UpdateFollowers(UserUtility uu)
 		{
-			// The same assumption holds here for followersIDS whenever followers is set.
+			// The same holds here for followersIDS.
 			lock (_lockObject)
 			{
 				if (followers != null)
 				{
 					followers.Clear();
-					followersIDS.Clear();
+					followersIDS?.Clear();
 				}
 				else
 				{

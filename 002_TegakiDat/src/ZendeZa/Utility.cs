@@ -104,7 +104,7 @@ namespace ZendeZa
 		{
 			string buf_url = url.Trim();
 
-			if (!Regex.IsMatch(buf_url, @"http(s)?://"))
+			if (!Regex.IsMatch(buf_url, @"^http(s)?://"))
 			{
 				buf_url = "http://" + buf_url;
 			}
