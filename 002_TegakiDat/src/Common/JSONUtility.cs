@@ -102,7 +102,7 @@ namespace Common
         public static JsonList ParseTwitterJsonFile(string fileName)
         {
             // FileMode.Open: the file must already exist.
-            using (var fs = new FileStream(fileName, FileMode.Open))
+            using (var fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
             {
                 return (ParseTwitterJson(fs));
             }
@@ -115,10 +115,10 @@ namespace Common
 
         public static JsonList ParseTwitterJson(Stream data)
         {
-            // The stream must support Length. Its bytes are decoded as UTF-8.
+            // The stream must support Length. Its bytes are decoded as UTF-8, without a leading BOM.
             var buffer = new byte[data.Length];
             data.Read(buffer, 0, buffer.Length);
-            return (parseTwitterJson(Encoding.UTF8.GetString(buffer)));
+            return (parseTwitterJson(Encoding.UTF8.GetString(buffer).TrimStart('\uFEFF')));
         }
 
         /// <summary>
@@ -388,9 +388,11 @@ namespace Common
         /// </summary>
         public static void WriteJson(string fileName, JsonList data)
         {
-            System.IO.StreamWriter sw = new StreamWriter(fileName);
-            sw.Write(Serialize(data));
-            sw.Close();
+            using (System.IO.StreamWriter sw = new StreamWriter(fileName))
+            {
+                sw.Write(Serialize(data));
+                sw.Close();
+            }
         }
 
         private static void WriteJsonSub(ref StringWriter sw, JsonItem target)
@@ -432,7 +434,7 @@ namespace Common
                 }
                 else if (t.Name != "")
                 {
-                    sw.Write("\"" + escapeString(t.Name) + "\":\"" + escapeString(t.Value as string) + "\"");
+                    sw.Write("\"" + escapeString(t.Name) + "\":" + (t.Type == JsonItemType.String ? "\"" + escapeString(t.Value as string) + "\"" : escapeString(t.Value as string)));
                 }
                 else
                 {

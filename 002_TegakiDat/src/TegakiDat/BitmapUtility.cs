@@ -29,13 +29,18 @@ namespace TegakiDat
 
         /// <summary>
         /// Unlocks if the caller did not. UnlockPixcelArea clears both fields, so a later run finds
-        /// nothing to unlock.
+        /// nothing to unlock. The bitmap may already be disposed by then, and nothing may be thrown
+        /// on the finalizer thread.
         /// </summary>
         ~BitmapUtility()
         {
             if (_target != null && _bmpdat != null)
             {
-                this.UnlockPixcelArea();
+                try
+                {
+                    this.UnlockPixcelArea();
+                }
+                catch { }
             }
         }
 

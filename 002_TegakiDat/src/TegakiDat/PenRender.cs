@@ -79,7 +79,7 @@ namespace TegakiDat
                 lock (LockObject)
                 {
                     myPen.Dispose();
-                    myPen = new Pen(new SolidBrush(PenColor), _penSize);
+                    myPen = new Pen(PenColor, _penSize);
                 }
             }
         }
@@ -92,7 +92,7 @@ namespace TegakiDat
                 lock (LockObject)
                 {
                     myPen.Dispose();
-                    myPen = new Pen(new SolidBrush(PenColor), _penSize);
+                    myPen = new Pen(PenColor, _penSize);
                 }
             }
             get
@@ -121,7 +121,7 @@ namespace TegakiDat
         {
             // The field initialisers have already run, so the pen starts at size 2 with the
             // default dark red colour.
-            myPen = new System.Drawing.Pen(new SolidBrush(PenColor), PenSize);
+            myPen = new System.Drawing.Pen(PenColor, PenSize);
             prevPoint = new PointF(-1, -1);
         }
 
@@ -236,7 +236,7 @@ namespace TegakiDat
                             using (SolidBrush sb = new SolidBrush(PenColor))
                             {
                                 //角に点を描画する
-                                myGraphics.FillEllipse(sb, point.X - PenSize / 2, point.Y - PenSize / 2, PenSize, PenSize);
+                                myGraphics.FillEllipse(sb, point.X - _penSize / 2, point.Y - _penSize / 2, _penSize, _penSize);
                             }
                         }
                     }

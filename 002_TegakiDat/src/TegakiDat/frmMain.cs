@@ -514,7 +514,11 @@ namespace TegakiDat
             {
                 // The pick reads one pixel of the combined layers, so the picked colour is what
                 // the user sees and not only the stroke layer.
-                var color = _db.GetCombineImage(e.Point.X, e.Point.Y, 1, 1).GetPixel(0, 0);
+                Color color;
+                using (var pick = _db.GetCombineImage(e.Point.X, e.Point.Y, 1, 1))
+                {
+                    color = pick.GetPixel(0, 0);
+                }
                 // This arrives on the stylus thread, so the controls are touched through Invoke.
                 this.Invoke((MethodInvoker)(() =>
                 {
@@ -540,7 +544,11 @@ namespace TegakiDat
         {
             if (e.Type == SubEventType.Alt)
             {
-                var color = _db.GetCombineImage(e.Point.X, e.Point.Y, 1, 1).GetPixel(0, 0);
+                Color color;
+                using (var pick = _db.GetCombineImage(e.Point.X, e.Point.Y, 1, 1))
+                {
+                    color = pick.GetPixel(0, 0);
+                }
                 this.Invoke((MethodInvoker)(() =>
                 {
                     if (this.radioColorA.Checked == true)
@@ -1480,6 +1488,8 @@ namespace TegakiDat
             if (e.KeyCode == Keys.Space)
             {
                 e.SuppressKeyPress = true;
+                // Key repeat brings this again while Space is held, so the last snapshot goes.
+                this.pictureBoxMoveImage.Image?.Dispose();
                 this.pictureBoxMoveImage.Image = _db.GetCanvasImage();
                 this.pictureBoxMoveImage.Show();
                 this.pictureBoxCanvas.Hide();
@@ -1497,6 +1507,7 @@ namespace TegakiDat
                
                 
                 this.pictureBoxMoveImage.Hide();
+                this.pictureBoxMoveImage.Image?.Dispose();
                 this.pictureBoxMoveImage.Image = null;
                
             }

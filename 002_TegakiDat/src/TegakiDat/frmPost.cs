@@ -497,6 +497,7 @@ namespace TegakiDat
                 // hidden once there are five or more accounts.
                 if (this.userIcons.Count < 5)
                 {
+                    this.pictureBoxAccountAdd.Visible = true;
                     this.pictureBoxAccountAdd.Left = this.pictureBoxUserIcon.Left + (this.pictureBoxUserIcon.Width + 5) * i++;
                 }
                 else
@@ -576,6 +577,7 @@ namespace TegakiDat
             g.DrawImage(img, new Rectangle(0, 0, img.Width, img.Height),
                 0, 0, img.Width, img.Height, GraphicsUnit.Pixel, ia);
             g.Dispose();
+            ia.Dispose();
             return bmp;
         }
 
@@ -643,7 +645,7 @@ namespace TegakiDat
         public String InReplyToStatusID
         {
             get { return _inReplyToID; }
-            set { _inReplyToUserID = ""; }
+            set { _inReplyToID = value; }
         }
         /// <summary>
         /// When the reply dialog returns OK, its user ID is put in front of the existing text and

@@ -194,6 +194,8 @@ namespace ZendeZa
                         // marker with Id 999.
                         ulong tmpMilisecond = insertList[insertList.Count - 1].Id - 1;
                         DateTime nextDataTime = insertList[insertList.Count - 1].Created_at.AddMilliseconds(-1);
+                        // Sorted first, so the index finds the post among the older entries.
+                        this.Sort();
                         int inTimelineIndex = this.IndexOf(insertList[insertList.Count - 1]);
 
                         if (inTimelineIndex < this.Count)

@@ -210,9 +210,8 @@ namespace ZendeZa
 				{
 					int count = 100;
 					bool lastFlag = true;
-					// lastFlag is true when a full page of 100 was fetched, meaning more IDs may
-					// follow.
-					if (followersIDS.Count < startIndex + count)
+					// lastFlag is true when a full page of 100 was fetched and more IDs follow it.
+					if (followersIDS.Count <= startIndex + count)
 					{
 						count = followersIDS.Count - startIndex;
 						lastFlag = false;
@@ -270,7 +269,7 @@ namespace ZendeZa
 				{
 					int count = 100;
 					bool lastFlag = true;
-					if (friendsIDS.Count < startIndex + count)
+					if (friendsIDS.Count <= startIndex + count)
 					{
 						count = friendsIDS.Count - startIndex;
 						lastFlag = false;

@@ -184,14 +184,16 @@ namespace ZendeZa
 			req.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
 
 			// サーバーからの応答を受信するためのStreamReaderを作成
-			StreamReader sr = new StreamReader(req.GetResponse().GetResponseStream());
+			using (WebResponse res = req.GetResponse())
+			using (StreamReader sr = new StreamReader(res.GetResponseStream()))
+			{
+				// 応答を最後まで読み込む
+				strResult = sr.ReadToEnd();
 
-			// 応答を最後まで読み込む
-			strResult = sr.ReadToEnd();
-
-			// 応答ストリーム、ストリームリーダーを閉じる
-			sr.Close();
-			sr.Dispose();
+				// 応答ストリーム、ストリームリーダーを閉じる
+				sr.Close();
+				sr.Dispose();
+			}
 
 			return strResult;
 		}
