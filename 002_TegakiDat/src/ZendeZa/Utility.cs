@@ -183,16 +183,12 @@ namespace ZendeZa
 			//コンテンツが圧縮されていて、自動的に解凍する設定にする
 			req.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
 
-			// サーバーからの応答を受信するためのStreamReaderを作成
+			// サーバーからの応答を受信するためのStreamReaderを作成 (応答ストリーム、ストリームリーダーは using で閉じる)
 			using (WebResponse res = req.GetResponse())
 			using (StreamReader sr = new StreamReader(res.GetResponseStream()))
 			{
 				// 応答を最後まで読み込む
 				strResult = sr.ReadToEnd();
-
-				// 応答ストリーム、ストリームリーダーを閉じる
-				sr.Close();
-				sr.Dispose();
 			}
 
 			return strResult;
