@@ -22,7 +22,7 @@ dotnet "$dir/bin/Release/net10.0/StandIn.dll" --urls https://localhost:5443 \
     --Boards:oekaki=oekaki-pass 9<&- &
 pid=$!
 # プログラムの Twitter API ルートを代役に向ける (App.config の appSettings file=、終わったら消す)
-app="$(dirname "$dir")/../002_TegakiDat/bin/Debug/net48"
+app="$(dirname "$dir")/../TegakiDat/bin/Debug/net48"
 mkdir -p "$app"
 echo '<appSettings><add key="TwitterApiRoot" value="https://localhost:5443/twitter/" /></appSettings>' > "$app/standin.config"
 trap 'kill $pid 2>/dev/null; wait $pid 2>/dev/null; rm -f "$app/standin.config"' EXIT
