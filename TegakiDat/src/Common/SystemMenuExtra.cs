@@ -131,7 +131,7 @@ namespace Common
                 // to its _menus index.
                 if ((m.WParam.ToInt32() & 0xffff) >= MENU_VIEW_MIN && (m.WParam.ToInt32() & 0xffff) <= MENU_VIEW_MAX)
                 {
-                    RiseMenuClick((int)(m.WParam.ToInt32() & 0xffff) - (int)MENU_VIEW_MIN);
+                    RiseMenuClick((m.WParam.ToInt32() & 0xffff) - (int)MENU_VIEW_MIN);
                 }
             }
         }

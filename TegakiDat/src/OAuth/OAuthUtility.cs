@@ -94,7 +94,7 @@ namespace OAuth
                 }
                 else
                 {
-                    result.Append("%" + String.Format("{0:X2}", (int)bytes[i]));
+                    result.Append("%" + String.Format("{0:X2}", bytes[i]));
                 }
 
             }
@@ -128,7 +128,7 @@ namespace OAuth
                 }
                 else
                 {
-                    result.Append("%" + String.Format("{0:X2}", (int)bytes[i]));
+                    result.Append("%" + String.Format("{0:X2}", bytes[i]));
                 }
 
             }

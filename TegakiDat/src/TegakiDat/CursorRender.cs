@@ -307,7 +307,7 @@ namespace TegakiDat
                 lock (LockObject)
                 {
                     //カーソル作成
-                    Bitmap base_img = new Bitmap((int)width, (int)height, PixelFormat.Format32bppArgb);
+                    Bitmap base_img = new Bitmap(width, height, PixelFormat.Format32bppArgb);
                     using (Graphics base_gra = Graphics.FromImage(base_img))
                     {
                         base_gra.Clear(Color.Transparent);
@@ -318,7 +318,7 @@ namespace TegakiDat
                     baseBU.GetPixelArea(base_img, 0, 0, width, height);
                     //カーソル背景作成
                     at = 1;
-                    Bitmap canvasbase_img = new Bitmap((int)width, (int)height, PixelFormat.Format32bppArgb);
+                    Bitmap canvasbase_img = new Bitmap(width, height, PixelFormat.Format32bppArgb);
                     using (Graphics canvasbase_gra = Graphics.FromImage(canvasbase_img))
                     {
                         // Copies the canvas under the cursor box; CanvasImage must be set,

@@ -224,7 +224,7 @@ namespace TegakiDat
                 }
                 else if (_subToolDown == true)
                 {
-                    RiseOnSubEvent(new Point((int)point.X, (int)point.Y), SubEventType.Space);
+                    RiseOnSubEvent(new Point(point.X, point.Y), SubEventType.Space);
                 }
                 else
                 {

@@ -583,35 +583,34 @@ namespace TegakiDat
             // Shortcuts: Ctrl+Z or Alt+Backspace undo, E selects colour B, P or B colour A,
             // brackets step the pen size within the track bar range, X or semicolon swap colours,
             // Delete clears all. Handled keys return true so they do not reach focused controls.
-            var k = (int)keyData;
-            if ((k == ((int)Keys.Back | (int)Keys.Alt))
-                || (k == ((int)Keys.Z | (int)Keys.Control)))
+            if ((keyData == (Keys.Back | Keys.Alt))
+                || (keyData == (Keys.Z | Keys.Control)))
             {
                 buttonUndo.PerformClick();
             }
-            else if (k == (int)Keys.E)
+            else if (keyData == Keys.E)
             {
                 radioColorB.Checked = true;
             }
-            else if (k == (int)Keys.P || k == (int)Keys.B)
+            else if (keyData == Keys.P || keyData == Keys.B)
             {
                 radioColorA.Checked = true;
             }
-            else if (k == (int)Keys.OemOpenBrackets)
+            else if (keyData == Keys.OemOpenBrackets)
             {
                 if (this.trackBarPenSize.Value > this.trackBarPenSize.Minimum)
                 {
                     this.trackBarPenSize.Value--;
                 }
             }
-            else if (k == (int)Keys.OemCloseBrackets)
+            else if (keyData == Keys.OemCloseBrackets)
             {
                 if (this.trackBarPenSize.Value < this.trackBarPenSize.Maximum)
                 {
                     this.trackBarPenSize.Value++;
                 }
             }
-            else if (k == (int)Keys.X || k == (int)Keys.OemSemicolon)
+            else if (keyData == Keys.X || keyData == Keys.OemSemicolon)
             {
                 if (radioColorA.Checked == true)
                 {
@@ -622,7 +621,7 @@ namespace TegakiDat
                     radioColorA.Checked = true;
                 }
             }
-            else if (k == (int)Keys.Delete)
+            else if (keyData == Keys.Delete)
             {
                 this.buttonAllClear.PerformClick();
             }
@@ -1045,13 +1044,13 @@ namespace TegakiDat
                         if ( f.ResultPossiblySensitive=="")
                         { 
                             st = await client.Toot(f.ResultTweet, MastodonLib.Visibility.Public,
-                           (ulong)0, med, false, null);
+                           0, med, false, null);
 
                         }
                         else
                         {
                             st = await client.Toot(f.ResultTweet, MastodonLib.Visibility.Public,
-                            (ulong)0, med, bool.Parse(f.ResultPossiblySensitive), null);
+                            0, med, bool.Parse(f.ResultPossiblySensitive), null);
                         }
 
                         resultUrl = st.Url;

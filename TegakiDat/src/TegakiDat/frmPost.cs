@@ -364,7 +364,7 @@ namespace TegakiDat
                     this._activeIcon = value;
                     if (value != null )
                     {
-                        using (var g = Graphics.FromImage((Image)this._activeIcon))
+                        using (var g = Graphics.FromImage(this._activeIcon))
                         {
                             g.DrawRectangle(Pens.OrangeRed, new Rectangle(0, 0, this._activeIcon.Width - 1, this._activeIcon.Height - 1));
                         }

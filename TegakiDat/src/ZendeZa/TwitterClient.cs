@@ -99,7 +99,7 @@ namespace ZendeZa
             }
             // The nonce is decimal text built from a 4-byte random value folded into a range that
             // starts at 123400, so it is at least six digits long.
-            return (123400 + (int)(BitConverter.ToUInt32(bytes, 0) % (uint)(9999999 - 123400))).ToString();
+            return (123400 + (int)(BitConverter.ToUInt32(bytes, 0) % (9999999 - 123400))).ToString();
         }
 
         private string GetTimestamp()
