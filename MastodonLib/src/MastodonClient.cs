@@ -71,7 +71,7 @@ namespace MastodonLib
 			// params
 			var _params = new Dictionary<string, string>();
 			_params.Add( "client_name", clientName );
-			_params.Add( "scopes", OAuthExt.toScopeString( scopes ) );
+			_params.Add( "scopes", scope );
 			_params.Add( "redirect_uris", redirectUris );
 
 			// not required

@@ -29,11 +29,7 @@ namespace Common
             // A non-backslash character followed by \"," has that backslash replaced by four. For
             // example, x\"," becomes x, four backslashes, then ",", so the quote now closes the
             // string.
-            string result2 = Regex.Replace(result, @"([^\\])\\"",""", @"$1\\\\"",""");
-            if (result2 != result)
-            {
-                result = result2;
-            }
+            result = Regex.Replace(result, @"([^\\])\\"",""", @"$1\\\\"",""");
 
             var serializer = new DataContractJsonSerializer(typeof(Type));
             var memStream = new MemoryStream(Encoding.UTF8.GetBytes(result));

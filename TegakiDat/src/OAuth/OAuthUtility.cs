@@ -109,8 +109,7 @@ namespace OAuth
             string signature = this.GenerateSignature(new Uri(VerifyCredentialsURL), ClientInfo.ConsumerKey, ClientInfo.ConsumerKeySecret, AccessToken.AccessToken, AccessToken.AccessTokenSecret, httpMethod, this.GenerateTimeStamp(), this.GenerateNonce(), out normalizedUrl, out normalizedRequestParameters);
             // Every & becomes a comma to form header parameters; an & inside a value would be
             // split too.
-            var x = (normalizedRequestParameters + "&oauth_signature=" + this.UrlEncode(signature)).Replace("&", ",");
-            return x;
+            return (normalizedRequestParameters + "&oauth_signature=" + this.UrlEncode(signature)).Replace("&", ",");
         }
 
         protected string UrlEncode(string value, System.Text.Encoding encode)

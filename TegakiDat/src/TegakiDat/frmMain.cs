@@ -929,10 +929,9 @@ namespace TegakiDat
 
                 var token = new OAuth.Token(f.ResultUser.AccessToken, f.ResultUser.AccessTokenSecret);
 
-                string filePath2 = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "TEGAKIDrawAndTweet", "uploadtmp.png");
                 // The upload file is always uploadtmp.png in the app data folder; each post
                 // overwrites it.
-                filePath2 = Path.Combine(path, "uploadtmp.png");
+                string filePath2 = Path.Combine(path, "uploadtmp.png");
                 if (f.ResultAddBar == true)
                 {
                     // The footer template's fields are replaced in order: %date% as yy-MM-dd

@@ -231,7 +231,6 @@ namespace ZendeZa
                 {
                     ulong tmpMilisecond = this[this.Count - 1].Id - 1;
                     DateTime nextDataTime = this[this.Count - 1].Created_at.AddMilliseconds(-1);
-                    int inTimelineIndex = this.IndexOf(this[this.Count - 1]);
 
                     Status item = new Status();
                     item.Id = tmpMilisecond;
