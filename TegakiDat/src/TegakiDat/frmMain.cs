@@ -362,14 +362,14 @@ namespace TegakiDat
         /// <summary>
         /// Called from the stylus thread when the pen is flipped; the radio button change and the
         /// pen size read are marshalled onto the UI thread with Invoke, which blocks until they
-        /// finish. Status 2 selects colour B, any other value colour A.
+        /// finish. ReversePenIn selects colour B, any other value colour A.
         /// </summary>
         private int _cursorRender_OnPenReverse(object sender, PenReverseEventArgs e)
         {
             int ret = 0;
             this.Invoke((MethodInvoker)(() =>
             {
-                if (e.NewStatus == 2)
+                if (e.NewStatus == PenReverseEventArgs.PenStatusTypes.ReversePenIn)
                 {
                     this.radioColorB.Checked = true;
                 }

@@ -89,9 +89,9 @@ namespace ZendeZa
         /// ReadNext entry that stands for "load more".
         /// </summary>
         [DataMember]
-        public StatusType Type = 0;
+        public StatusType Type = StatusType.Normal;
         [DataMember]
-        public NotificationType Notification = 0;
+        public NotificationType Notification = NotificationType.None;
         [DataMember]
         public Status NotificationTarget = null;
         [DataMember]
