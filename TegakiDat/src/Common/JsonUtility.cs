@@ -7,9 +7,9 @@ namespace Common
 {
     public class JsonUtility
     {
-        public static string JsonSerialize<Type>(Type objectData)
+        public static string JsonSerialize<T>(T objectData)
         {
-            // Uses the runtime type, not Type, so derived members are written. A null argument
+            // Uses the runtime type, not T, so derived members are written. A null argument
             // throws here.
             var serializer = new DataContractJsonSerializer(objectData.GetType());
             var memStream = new MemoryStream();
@@ -21,7 +21,7 @@ namespace Common
             return retv;
         }
 
-        public static Type JsonDeserialize<Type>(string s)
+        public static T JsonDeserialize<T>(string s)
         {
             // Every CR and LF is removed before parsing, including those inside string values.
             string result = s.Replace("\r", "").Replace("\n", "");
@@ -31,17 +31,17 @@ namespace Common
             // string.
             result = Regex.Replace(result, @"([^\\])\\"",""", @"$1\\\\"",""");
 
-            var serializer = new DataContractJsonSerializer(typeof(Type));
+            var serializer = new DataContractJsonSerializer(typeof(T));
             var memStream = new MemoryStream(Encoding.UTF8.GetBytes(result));
-            var retv = (Type)serializer.ReadObject(memStream);
+            var retv = (T)serializer.ReadObject(memStream);
             memStream.Close();
             memStream.Dispose();
             return retv;
         }
 
-        public static void JsonFileWrite<Type>(Type objectData, string fileName)
+        public static void JsonFileWrite<T>(T objectData, string fileName)
         {
-            var outStr = JsonSerialize<Type>(objectData);
+            var outStr = JsonSerialize<T>(objectData);
             // Overwrites any existing file, in UTF-8 without a BOM, which the UTF-8 reader below
             // reads back.
             using (var writer = new StreamWriter(fileName))
@@ -52,14 +52,14 @@ namespace Common
             }
         }
 
-        public static Type JsonFileRead<Type>(string fileName)
+        public static T JsonFileRead<T>(string fileName)
         {
             var reader = new StreamReader(fileName, Encoding.UTF8);
             var jsonData = reader.ReadToEnd();
             reader.Close();
             reader.Dispose();
 
-            return JsonDeserialize<Type>(jsonData);
+            return JsonDeserialize<T>(jsonData);
         }
     }
 }

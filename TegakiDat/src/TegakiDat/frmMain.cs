@@ -729,12 +729,12 @@ namespace TegakiDat
                 if(s.Users == null && init == true) {
                     if (s.AccessToken != null && s.AccessToken != "")
                     {
-                        var _passPort = SNSServiceUtility.GetUserData("Twitter", s.AccessToken, s.AccessTokenSecret);
-                        _passPort.Wait();
-                        SNSServiceUtility.SaveWebImage(_passPort.Result.ImageUrl, Path.Combine(path, _passPort.Result.UserID));
+                        var userTask = SNSServiceUtility.GetUserData("Twitter", s.AccessToken, s.AccessTokenSecret);
+                        userTask.Wait();
+                        SNSServiceUtility.SaveWebImage(userTask.Result.ImageUrl, Path.Combine(path, userTask.Result.UserID));
 
                         s.Users = new List<UserSetting>();
-                        s.Users.Add(_passPort.Result);
+                        s.Users.Add(userTask.Result);
 
                         Common.JsonUtility.JsonFileWrite<Setting>(s, filePath);
 

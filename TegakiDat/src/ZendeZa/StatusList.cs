@@ -192,7 +192,7 @@ namespace ZendeZa
                         // The marker sits one Id and 1 ms before the oldest inserted post, so it
                         // sorts right after it. For example, an oldest insert with Id 1000 gets a
                         // marker with Id 999.
-                        ulong tmpMilisecond = insertList[insertList.Count - 1].Id - 1;
+                        ulong markerId = insertList[insertList.Count - 1].Id - 1;
                         DateTime nextDataTime = insertList[insertList.Count - 1].Created_at.AddMilliseconds(-1);
                         // Sorted first, so the index finds the post among the older entries.
                         this.Sort();
@@ -202,10 +202,10 @@ namespace ZendeZa
                         {
                             // A marker is only added when nothing follows the post or when the
                             // next older entry leaves a gap below the marker Id.
-                            if (inTimelineIndex + 1 == this.Count || this[inTimelineIndex+1].Id < tmpMilisecond)
+                            if (inTimelineIndex + 1 == this.Count || this[inTimelineIndex+1].Id < markerId)
                             {
                                 Status item = nextRow ?? new Status();
-                                item.Id = tmpMilisecond;
+                                item.Id = markerId;
                                 item.Created_at = nextDataTime;
                                 item.Type = Status.StatusType.ReadNext;
                                 // base.Add is used because the lock is already held. Monitor locks
@@ -229,11 +229,11 @@ namespace ZendeZa
             {
                 lock (this.blockingObject)
                 {
-                    ulong tmpMilisecond = this[this.Count - 1].Id - 1;
+                    ulong markerId = this[this.Count - 1].Id - 1;
                     DateTime nextDataTime = this[this.Count - 1].Created_at.AddMilliseconds(-1);
 
                     Status item = new Status();
-                    item.Id = tmpMilisecond;
+                    item.Id = markerId;
                     item.Created_at = nextDataTime;
                     item.Type = Status.StatusType.ReadNext;
                     base.Add(item);

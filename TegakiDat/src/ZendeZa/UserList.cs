@@ -81,16 +81,16 @@ namespace ZendeZa
 		{
 			// An empty list gives 0; otherwise the larger of the first and last IDs is returned,
 			// and entries in between are never examined.
-			ulong minValue = 0;
+			ulong maxValue = 0;
 			if (this.Count > 0)
 			{
-				minValue = this[this.Count - 1].Id;
-				if (minValue < this[0].Id)
+				maxValue = this[this.Count - 1].Id;
+				if (maxValue < this[0].Id)
 				{
-					minValue = this[0].Id;
+					maxValue = this[0].Id;
 				}
 			}
-			return minValue;
+			return maxValue;
 		}
 
 		/// <summary>
