@@ -1,5 +1,4 @@
 using System;
-using DateTime = System.DateTime;
 
 namespace ZendeZa
 {

@@ -123,7 +123,7 @@ namespace ZendeZa
 					// and asks about the raw URL.
 					request.Timeout = 800;
 					response = (HttpWebResponse)request.GetResponse();
-					var New_URL = response.ResponseUri.AbsoluteUri.ToString();
+					var New_URL = response.ResponseUri.AbsoluteUri;
 					response.Close();
 					// The user is asked only when a redirect changed the URL; an unchanged URL
 					// opens without a prompt.
